@@ -41,7 +41,7 @@ public class JobTests
 		light.flashlightButton.pixelInset = new Rect(0, 0, 50, 50);
 		light.batteryButton = flashlight.AddComponent<GUITexture>();
 		light.batteryButton.pixelInset = new Rect(100, 0, 50, 50);
-		Frames(10, 0.05f);
+		Frames(10, 0.05f, 0.025f);
 		Assert.False(light.torch.enabled);
 		Assert.Contains("Play on", Frames(-1, 0.05f));
 		Assert.True(light.torch.enabled);
@@ -108,7 +108,7 @@ public class JobTests
 		Assert.Equal(7, light.torch.intensity);
 		Frames(-1, 40, 0.05f);
 		Frames(10, 0.05f, 0.05f);
-		Assert.False(light.torch.enabled);
+		Assert.False(light.torch.enabled || lightf.lightOn);
 	}
 
 	[Fact]
@@ -116,9 +116,9 @@ public class JobTests
 	{
 		lightf light = LitFlashlight();
 		Assert.DoesNotContain("Use", Frames(110, 0.05f, 5));
-		Assert.Contains("Use: Battery", Frames(110, 0.05f, 0.05f));
+		Assert.Contains("Use: Battery", Frames(110, 0.05f, 0.05f, 1));
 		Assert.False(light.torch.enabled);
-		Assert.Contains("Battery: 0", Frames(-1, 2, 1));
+		Assert.Contains("Battery: 0", Frames(-1, 1.5f, 1));
 		Assert.True(light.torch.enabled);
 		Assert.Equal(8, light.torch.intensity);
 		Assert.DoesNotContain("Use", Frames(110, 0.05f));
