@@ -25,8 +25,8 @@ public class Сombine : MonoBehaviour
 		transform.gameObject.renderer.sharedMaterial = transform.GetChild(0).renderer.sharedMaterial;
 		for (int child = 0; child < meshFilters.Length; child++)
 		{
-			// Hiding the children keeps the parts from being drawn twice.
-			transform.GetChild(child).renderer.enabled = false;
+			// Hiding the parts keeps them from being drawn twice.
+			meshFilters[child].renderer.enabled = false;
 		}
 	}
 

@@ -127,7 +127,7 @@ public class lightf : MonoBehaviour
 	{
 		Check = true;
 		yield return new WaitForSeconds(0.05f);
-		audioSource.clip = sound_on;
+		audioSource.clip = sound_off;
 		audioSource.Play();
 		torch.enabled = false;
 		lightOn = false;
@@ -145,7 +145,7 @@ public class lightf : MonoBehaviour
 				charge = max_charge;
 				Use_battery = false;
 			}
-			if (torch.enabled && lightOn)
+			else if (torch.enabled && lightOn)
 			{
 				Check = true;
 				yield return new WaitForSeconds(0.05f);

@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine, not it: what src/ calls, and a host's means to set up a scene
-// and play it frame by frame on a simulated clock. GUI and AudioSource.Play print.
+// A plain stand-in for the Unity engine, not it: what src/ calls, and a frame loop on a simulated clock.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -188,7 +187,6 @@ public class Transform : Component
 
 	public List<Transform> children = new();
 
-	// A translation is all that it carries.
 	public Matrix4x4 localToWorldMatrix => new Matrix4x4 { translation = position };
 
 	public Transform GetChild(int index) => children[index];
@@ -263,7 +261,6 @@ public class AudioSource : Behaviour
 	public void Play() => Console.WriteLine("Play " + clip.name);
 }
 
-// Its position is a fraction of the screen, offset by pixelInset.
 public class GUITexture : Behaviour
 {
 	public Rect pixelInset;
@@ -295,7 +292,7 @@ public static class Engine
 		waiting.Clear();
 	}
 
-	// A routine resumes once due, in a later frame than the one it yielded in.
+	// A routine resumes once due, in a later frame.
 	public static void Frame(float deltaTime)
 	{
 		List<IEnumerator> earlier = new(waiting.Keys);

@@ -37,6 +37,7 @@ public class JobTests
 		light.torch.enabled = false;
 		light.audioSource = light.audio;
 		light.sound_on = new AudioClip { name = "on" };
+		light.sound_off = new AudioClip { name = "off" };
 		light.flashlightButton = flashlight.AddComponent<GUITexture>();
 		light.flashlightButton.pixelInset = new Rect(0, 0, 50, 50);
 		light.batteryButton = flashlight.AddComponent<GUITexture>();
@@ -64,20 +65,20 @@ public class JobTests
 	{
 		Transform model = new GameObject().transform;
 		model.gameObject.AddComponent<Сombine>();
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < 3; i++)
 		{
 			GameObject part = new();
 			part.transform.position = new Vector3 { x = 10 * i };
 			part.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new Vector3[1], triangles = new int[] { 0 } };
 			part.AddComponent<MeshRenderer>().sharedMaterial = new Material();
-			model.children.Add(part.transform);
+			(i < 2 ? model : model.GetChild(1)).children.Add(part.transform);
 		}
 		Frames(-1, 0.1f);
 		Mesh mesh = ((MeshFilter)model.GetComponent(typeof(MeshFilter))).sharedMesh;
 		Assert.Equal(10, mesh.vertices[1].x);
-		Assert.Equal(new int[] { 0, 1 }, mesh.triangles);
+		Assert.Equal(new int[] { 0, 1, 2 }, mesh.triangles);
 		Assert.Same(model.GetChild(0).renderer.sharedMaterial, model.renderer.sharedMaterial);
-		Assert.False(model.GetChild(0).renderer.enabled || model.GetChild(1).renderer.enabled);
+		Assert.False(model.GetChild(0).renderer.enabled || model.GetChild(1).renderer.enabled || model.GetChild(1).GetChild(0).renderer.enabled);
 	}
 
 	[Fact]
@@ -98,6 +99,11 @@ public class JobTests
 		Assert.True(light.torch.enabled);
 		Frames(10, 0.05f, 0.05f);
 		Assert.False(light.torch.enabled);
+		// A tap during a battery swap lights it; one battery is used.
+		Frames(110, 0.05f);
+		Frames(10, 0.05f, 0.05f);
+		Assert.Contains("Battery: 0", Frames(-1, 2, 0.05f));
+		Assert.True(light.torch.enabled);
 	}
 
 	[Fact]
