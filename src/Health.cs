@@ -31,7 +31,7 @@ public class Health : MonoBehaviour
 	public virtual void applyDemage(float Dmg)
 	{
 		// Damage is subtracted as a float and truncated toward zero: 100 - 14.2 = 85.8 becomes 85.
-		CurHealth = (int)((float)CurHealth - Dmg);
+		CurHealth = (int)(CurHealth - Dmg);
 	}
 
 	public virtual void Main()
