@@ -44,7 +44,7 @@ public class lightf : MonoBehaviour
 		num_max_battery = 5;
 		num_battery = 1;
 		max_charge = 8;
-		charge = (float)8;
+		charge = max_charge;
 	}
 
 	static lightf()
