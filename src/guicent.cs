@@ -29,13 +29,11 @@ public class guicent : MonoBehaviour
 	{
 		// With x equal to half the inset width, the terms cancel: on an 800-pixel screen the
 		// inset's x becomes -400 + 5 = -395.
-		float num = -Screen.width / 2 + x - guiTexture.pixelInset.width / 2 + x_;
 		Rect pixelInset = guiTexture.pixelInset;
-		pixelInset.x = num;
+		pixelInset.x = -Screen.width / 2 + x - guiTexture.pixelInset.width / 2 + x_;
 		guiTexture.pixelInset = pixelInset;
-		float num2 = -Screen.height / 2 + y - guiTexture.pixelInset.height / 2 + y_;
 		Rect rect = guiTexture.pixelInset;
-		rect.y = num2;
+		rect.y = -Screen.height / 2 + y - guiTexture.pixelInset.height / 2 + y_;
 		guiTexture.pixelInset = rect;
 	}
 
