@@ -3,11 +3,11 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class ScriptTests
 {
 	StringWriter output = new();
 
-	public JobTests()
+	public ScriptTests()
 	{
 		Engine.Clear();
 		lightf.lightOn = false;
