@@ -32,7 +32,7 @@ public class lightf : MonoBehaviour
 
 	public AudioSource audioSource;
 
-	private bool Check;
+	private bool Toggling;
 
 	[NonSerialized]
 	public static bool lightOn;
@@ -56,9 +56,9 @@ public class lightf : MonoBehaviour
 	{
 		int touch;
 		int index;
-		// Check is true while a toggle coroutine waits, so flashlight taps are ignored until it
+		// Toggling is true while a toggle coroutine waits, so flashlight taps are ignored until it
 		// finishes.
-		if (!Check)
+		if (!Toggling)
 		{
 			// Intensity follows charge, so the light dims as charge drains.
 			torch.intensity = charge;
@@ -114,24 +114,24 @@ public class lightf : MonoBehaviour
 
 	public virtual IEnumerator torchOn()
 	{
-		Check = true;
+		Toggling = true;
 		yield return new WaitForSeconds(0.05f);
 		audioSource.clip = sound_on;
 		audioSource.Play();
 		torch.enabled = true;
 		lightOn = true;
-		Check = false;
+		Toggling = false;
 	}
 
 	public virtual IEnumerator torchOff()
 	{
-		Check = true;
+		Toggling = true;
 		yield return new WaitForSeconds(0.05f);
 		audioSource.clip = sound_off;
 		audioSource.Play();
 		torch.enabled = false;
 		lightOn = false;
-		Check = false;
+		Toggling = false;
 	}
 
 	public virtual IEnumerator torch_use_batt()
@@ -147,7 +147,7 @@ public class lightf : MonoBehaviour
 			}
 			else if (torch.enabled && lightOn)
 			{
-				Check = true;
+				Toggling = true;
 				yield return new WaitForSeconds(0.05f);
 				audioSource.clip = sound_on;
 				audioSource.Play();
@@ -160,7 +160,7 @@ public class lightf : MonoBehaviour
 				audioSource.Play();
 				torch.enabled = true;
 				lightOn = true;
-				Check = false;
+				Toggling = false;
 				Use_battery = false;
 			}
 		}
